@@ -375,18 +375,17 @@ namespace UnityEngine
         public static void Frame()
         {
             StartNewScripts();
-            foreach (var script in Scripts(GameObject.Scene.Where(o => o.activeSelf)))
+            foreach (var script in Scripts(Active()))
             {
                 Call(script, "Update");
             }
             StartNewScripts();
 
-            var bodies = GameObject.Scene.Where(o => o.activeSelf)
-                .Select(o => o.GetComponent<Rigidbody2D>()).Where(b => b != null).ToList();
+            var bodies = Active().Select(o => o.GetComponent<Rigidbody2D>()).Where(b => b != null).ToList();
+            float step = FixedStep * Time.timeScale;
             foreach (var body in bodies)
             {
                 var position = body.transform.position;
-                float step = FixedStep * Time.timeScale;
                 body.transform.position = new Vector3(position.x + body.velocity.x * step, position.y + body.velocity.y * step, position.z);
             }
             for (int i = 0; i < bodies.Count; i++)
@@ -423,10 +422,15 @@ namespace UnityEngine
 
         private static void StartNewScripts()
         {
-            var fresh = Scripts(GameObject.Scene.Where(o => o.activeSelf)).Where(s => !s.Started).ToList();
+            var fresh = Scripts(Active()).Where(s => !s.Started).ToList();
             fresh.ForEach(s => s.Started = true);
             fresh.ForEach(s => Call(s, "Awake"));
             fresh.ForEach(s => Call(s, "Start"));
+        }
+
+        private static IEnumerable<GameObject> Active()
+        {
+            return GameObject.Scene.Where(o => o.activeSelf);
         }
 
         private static List<MonoBehaviour> Scripts(IEnumerable<GameObject> objects)
