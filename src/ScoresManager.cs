@@ -154,8 +154,8 @@ public class ScoresManager : MonoBehaviour {
 
     public void Update () {
 
-        // A null task means either there was no network at Start or the table has already been
-        // filled once.
+        // A null task means either there was no network at Start, the query failed or the table has
+        // already been filled once.
         if (_task == null)
             return;
 
@@ -165,7 +165,11 @@ public class ScoresManager : MonoBehaviour {
         if (!_task.IsCompleted) 
             return;
 
-	    // Result rethrows if the query failed, since IsCompleted is also true for faulted tasks.
+	    // IsCompleted is also true for faulted tasks, whose Result would rethrow every frame.
+	    if (_task.IsFaulted) {
+	        _task = null;
+	        return;
+	    }
 	    UpdateTable(_task.Result);
 
 	    // Clearing the task makes sure the table is filled only once.

@@ -17,9 +17,9 @@ public class Ship : MonoBehaviour {
         _rigidBody = gameObject.GetComponent<Rigidbody2D>();
         _gameModeManager = GameObject.Find(GameModeManagerComponentName).GetComponent<GameModeManager>();
 
-        // The Z rotation is rounded so that values like 89.99 still count as 90. Any angle other
-        // than 0, 90, 180 or 270 gets no push, and the restart point stays at the origin.
-        int direction = (int)System.Math.Round(_rigidBody.transform.rotation.eulerAngles.z); 
+        // The Z rotation is rounded so that 89.99 counts as 90 and 359.99 as 0. Any angle other than
+        // 0, 90, 180 or 270 gets no push, and the restart point stays at the origin.
+        int direction = (int)System.Math.Round(_rigidBody.transform.rotation.eulerAngles.z) % 360; 
 
         switch (direction) {
             case 0:
