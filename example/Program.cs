@@ -14,18 +14,18 @@ var taps = new System.Random(1);
 Open("Menu");
 if (args.Contains("--rus"))
 {
-    Script<Buttons>().SetRus();
-    Script<MenuManager>().UpdateLabels();
+    Scenes.Script<Buttons>().SetRus();
+    Scenes.Script<MenuManager>().UpdateLabels();
     Show("Menu (Russian)");
 }
 foreach (var name in names)
 {
     if (Scenes.Current != "GameMode")
     {
-        Script<Buttons>().LoadLevel("GameMode");
+        Scenes.Script<Buttons>().LoadLevel("GameMode");
         FollowLevel();
     }
-    var game = Script<GameModeManager>();
+    var game = Scenes.Script<GameModeManager>();
     for (int frame = 0; !game.GameOverWindow.activeSelf; frame++)
     {
         if (frame % 40 == 0)
@@ -104,9 +104,4 @@ void Show(string screen)
 string TextOf(GameObject item)
 {
     return item?.GetComponent<Text>()?.text;
-}
-
-T Script<T>()
-{
-    return GameObject.Scene.Select(o => o.GetComponent<T>()).First(s => s != null);
 }

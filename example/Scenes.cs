@@ -49,6 +49,14 @@ public static class Scenes
     }
 
     /// <summary>
+    /// The loaded scene's first script of type T.
+    /// </summary>
+    public static T Script<T>()
+    {
+        return GameObject.Scene.Select(o => o.GetComponent<T>()).First(s => s != null);
+    }
+
+    /// <summary>
     /// Fills each public GameObject field of the script with an object named after the field, carrying
     /// the component that the script looks up on it.
     /// </summary>

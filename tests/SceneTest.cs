@@ -29,7 +29,7 @@ public abstract class SceneTest
     {
         Scenes.Load(scene);
         Host.Frame();
-        return GameObject.Scene.Select(o => o.GetComponent<T>()).First(s => s != null);
+        return Scenes.Script<T>();
     }
 
     /// <summary>
