@@ -33,7 +33,7 @@ public class ScoresManager : MonoBehaviour {
     public GameObject AreYouSureLabel;
 
     private Text _newGameButtonText;
-    private Text _exitButton;
+    private Text _exitButtonText;
     private Text _topScoresText;
     private Text _scoreText;
     private Text _playerNameText;
@@ -41,7 +41,7 @@ public class ScoresManager : MonoBehaviour {
     private Text _noLabelText;
     private Text _areYouSureLabelText;
 
-    private bool _headlined;
+    private bool _highlighted;
     private Task<IEnumerable<ParseObject>> _task;
     
 	public void Start () {
@@ -62,7 +62,7 @@ public class ScoresManager : MonoBehaviour {
             .FindAsync();
 
 	    _newGameButtonText = NewGameButton.GetComponent<Text>();
-	    _exitButton = ExitButton.GetComponent<Text>();
+	    _exitButtonText = ExitButton.GetComponent<Text>();
 	    _topScoresText = TopScores.GetComponent<Text>();
 	    _scoreText = Score.GetComponent<Text>();
 	    _playerNameText = PlayerName.GetComponent<Text>();
@@ -75,7 +75,7 @@ public class ScoresManager : MonoBehaviour {
 
     public void UpdateLabels() {
         _newGameButtonText.text = GlobalManager.Locale.NewGame;
-        _exitButton.text = GlobalManager.Locale.Exit;
+        _exitButtonText.text = GlobalManager.Locale.Exit;
         _scoreText.text = GlobalManager.Locale.Score;
         _playerNameText.text = GlobalManager.Locale.PlayerName;
         _topScoresText.text = GlobalManager.Locale.TopScores;
@@ -88,9 +88,9 @@ public class ScoresManager : MonoBehaviour {
     /// Scene objects are found by name: "PlayerName0", "Score0" and "0" for the first row, up to
     /// index 9. A result with fewer rows leaves the remaining rows untouched.
     /// </summary>
-    private void UpdateTable(IEnumerable<ParseObject> task) {
+    private void UpdateTable(IEnumerable<ParseObject> rows) {
 
-        IList<ParseObject> list = task.ToList();
+        IList<ParseObject> list = rows.ToList();
 
         for (int i = 0; i < list.Count; i++) {
 
@@ -118,31 +118,31 @@ public class ScoresManager : MonoBehaviour {
                 {
                     // Only the first matching row is highlighted. Later rows with the same name
                     // and score keep the default color.
-                    if(_headlined)
+                    if(_highlighted)
                         continue;
 
                     userText.color = new Color(0.63f, 0, 1, 1);
                     scoreText.color = new Color(0.63f, 0, 1, 1);
                     positionText.color = new Color(0.63f, 0, 1, 1);
-                    _headlined = true;
+                    _highlighted = true;
                 }
             } 
         }
 
         // If no row was highlighted, the player's score is written into the separate
         // "PlayerNameUser" and "ScoreUser" row below the table.
-        if (_headlined) 
+        if (_highlighted) 
             return; 
 
         if (GlobalManager.LastObject == null) 
             return; 
 
-        GameObject lastObject = GameObject.Find(UserName + User);
-        GameObject lastScoreTable = GameObject.Find(UserScore + User);
+        GameObject lastUserObject = GameObject.Find(UserName + User);
+        GameObject lastScoreObject = GameObject.Find(UserScore + User);
         GameObject dotObject = GameObject.Find(Dot);
 
-        Text lastUserText = lastObject.GetComponent<Text>();
-        Text lastScoreText = lastScoreTable.GetComponent<Text>();
+        Text lastUserText = lastUserObject.GetComponent<Text>();
+        Text lastScoreText = lastScoreObject.GetComponent<Text>();
         Text dotsText = dotObject.GetComponent<Text>();
         
         dotsText.text = "..............................................................................";
