@@ -18,7 +18,7 @@ public class GameModeManager : MonoBehaviour
     /// <summary>
     /// With 100 per ship, every tenth ship reaches a multiple of 1000 and grants a life.
     /// </summary>
-    private const int RevardScore = 1000;
+    private const int RewardScore = 1000;
 
     private const string GameScoreObjectName = "GameScore";
 
@@ -341,7 +341,7 @@ public class GameModeManager : MonoBehaviour
         #endregion
     }
 
-    private void DecriaseLifes()
+    private void DecreaseLifes()
     {
         this._lifes--;
 
@@ -401,7 +401,7 @@ public class GameModeManager : MonoBehaviour
 
         // Example: the tenth ship brings the score to 1000, and 1000 % 1000 is 0, so one life is
         // added.
-        if (_score % GameModeManager.RevardScore == 0)
+        if (_score % GameModeManager.RewardScore == 0)
         {
             this._lifes++;
 
@@ -426,7 +426,7 @@ public class GameModeManager : MonoBehaviour
             return;
         }
 
-        this.DecriaseLifes();
+        this.DecreaseLifes();
 
         this._justDestroyed = 0;
     }

@@ -58,12 +58,12 @@ public class Ship : MonoBehaviour {
         }
     }
 
-    public void OnCollisionEnter2D(Collision2D colision) {
+    public void OnCollisionEnter2D(Collision2D collision) {
         // The explosion is spawned at the ship's position before the ship is destroyed, so the
         // position can still be read.
-        GameObject currentExposion = Instantiate(_gameModeManager.Exposion);
-        currentExposion.transform.position = gameObject.transform.position;
-        currentExposion.GetComponent<ParticleSystem>().Play();
+        GameObject currentExplosion = Instantiate(_gameModeManager.Exposion);
+        currentExplosion.transform.position = gameObject.transform.position;
+        currentExplosion.GetComponent<ParticleSystem>().Play();
 
         // The manager is told about the loss before Destroy, while the ship object is still valid.
         _gameModeManager.ShipDestroyed(gameObject);

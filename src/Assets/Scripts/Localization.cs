@@ -152,7 +152,7 @@ namespace Assets.Scripts
 
         /// <summary>
         /// Rule 5 matches the game: one life per ten ships and five starting lives; update it if
-        /// ScorePerShip, RevardScore or the starting lives change.
+        /// ScorePerShip, RewardScore or the starting lives change.
         /// </summary>
         public string HowPlayText
         {
