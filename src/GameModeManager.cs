@@ -330,7 +330,7 @@ public class GameModeManager : MonoBehaviour
         // rotation.
         _nextShip.transform.position = new Vector3(itemPosition.x, itemPosition.y, 0);
 
-        this.RotateObject(_nextShip.gameObject, _nextDirection);
+        this.RotateObject(_nextShip, _nextDirection);
 
         Instantiate(_nextShip);
 
